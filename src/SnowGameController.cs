@@ -124,7 +124,7 @@ public class SnowGameController : MonoBehaviour
                 RaceFinishedTimeText.text = "Your Time: " + CurrentTime;
                 // Base reward example: with a multiplier of 1 and a time of 75.3 s, 2500 - 753
                 // gives 1747. A run over 250 s at a multiplier of 1 gives a negative amount.
-                CoinsAwarded = (CoinsAwardedTimeBonusMultiplier * 2500) - Mathf.Round(CurrentTime * 10);
+                CoinsAwarded = (GameController.CoinsAwardedTimeBonusMultiplier * 2500) - Mathf.Round(CurrentTime * 10);
 
                 if (AIRace)
                 {

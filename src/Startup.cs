@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Google.Android.PerformanceTuner;
-using AndroidPerformanceTuner = Google.Android.PerformanceTuner.AndroidPerformanceTuner<FidelityParams, Annotation>;
+using AndroidPerformanceTuner = Google.Android.PerformanceTuner.AndroidPerformanceTuner<Google.Android.PerformanceTuner.FidelityParams, Google.Android.PerformanceTuner.Annotation>;
 
 /// <summary>
 /// Loading screen that shows a random image, starts Android Performance Tuner, and then loads the

@@ -45,7 +45,173 @@ namespace Google.Android.PerformanceTuner {
     #endregion
 
   }
+  #region Enums
+  public enum LoadingState {
+    [pbr::OriginalName("LOADINGSTATE_INVALID")] Invalid = 0,
+    [pbr::OriginalName("LOADINGSTATE_NOT_LOADING")] NotLoading = 1,
+    [pbr::OriginalName("LOADINGSTATE_LOADING")] Loading = 2,
+  }
+
+  public enum Scene {
+    [pbr::OriginalName("SCENE_INVALID")] Invalid = 0,
+    [pbr::OriginalName("SCENE_ASSETS_SCENESLOADING")] AssetsScenesloading = 1,
+    [pbr::OriginalName("SCENE_ASSETS_SCENESTUTORIAL")] AssetsScenestutorial = 2,
+    [pbr::OriginalName("SCENE_ASSETS_SCENESGAME")] AssetsScenesgame = 3,
+    [pbr::OriginalName("SCENE_ASSETS_SCENESSNOW_MAP")] AssetsScenessnowMap = 4,
+  }
+
+  public enum Shadows {
+    [pbr::OriginalName("SHADOWS_INVALID")] Invalid = 0,
+    [pbr::OriginalName("SHADOWS_NO")] No = 1,
+    [pbr::OriginalName("SHADOWS_HARD")] Hard = 2,
+    [pbr::OriginalName("SHADOWS_HARDSOFT")] Hardsoft = 3,
+  }
+
+  #endregion
+
   #region Messages
+  public sealed class Annotation : pb::IMessage<Annotation> {
+    private static readonly pb::MessageParser<Annotation> _parser = new pb::MessageParser<Annotation>(() => new Annotation());
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public static pb::MessageParser<Annotation> Parser { get { return _parser; } }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::Google.Android.PerformanceTuner.DevTuningforkReflection.Descriptor.MessageTypes[0]; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public Annotation() {
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public Annotation(Annotation other) : this() {
+      loadingState_ = other.loadingState_;
+      scene_ = other.scene_;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public Annotation Clone() {
+      return new Annotation(this);
+    }
+
+    /// <summary>Field number for the "loading_state" field.</summary>
+    public const int LoadingStateFieldNumber = 1;
+    private global::Google.Android.PerformanceTuner.LoadingState loadingState_ = 0;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public global::Google.Android.PerformanceTuner.LoadingState LoadingState {
+      get { return loadingState_; }
+      set {
+        loadingState_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "scene" field.</summary>
+    public const int SceneFieldNumber = 2;
+    private global::Google.Android.PerformanceTuner.LoadingState scene_ = 0;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public global::Google.Android.PerformanceTuner.LoadingState Scene {
+      get { return scene_; }
+      set {
+        scene_ = value;
+      }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public override bool Equals(object other) {
+      return Equals(other as Annotation);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public bool Equals(Annotation other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (LoadingState != other.LoadingState) return false;
+      if (Scene != other.Scene) return false;
+      return true;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public override int GetHashCode() {
+      int hash = 1;
+      if (LoadingState != 0) hash ^= LoadingState.GetHashCode();
+      if (Scene != 0) hash ^= Scene.GetHashCode();
+      return hash;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public override string ToString() {
+      return pb::JsonFormatter.ToDiagnosticString(this);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (LoadingState != 0) {
+        output.WriteRawTag(8);
+        output.WriteEnum((int) LoadingState);
+      }
+      if (Scene != 0) {
+        output.WriteRawTag(16);
+        output.WriteEnum((int) Scene);
+      }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public int CalculateSize() {
+      int size = 0;
+      if (LoadingState != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) LoadingState);
+      }
+      if (Scene != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Scene);
+      }
+      return size;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public void MergeFrom(Annotation other) {
+      if (other == null) {
+        return;
+      }
+      if (other.LoadingState != 0) {
+        LoadingState = other.LoadingState;
+      }
+      if (other.Scene != 0) {
+        Scene = other.Scene;
+      }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 8: {
+            loadingState_ = (global::Google.Android.PerformanceTuner.LoadingState) input.ReadEnum();
+            break;
+          }
+          case 16: {
+            scene_ = (global::Google.Android.PerformanceTuner.LoadingState) input.ReadEnum();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
   /// <summary>
   /// Fidelity parameters that are downloaded from the server.
   /// </summary>
