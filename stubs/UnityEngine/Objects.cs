@@ -31,11 +31,10 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>Takes a GameObject, or a component's GameObject, out of the scene.</summary>
+        /// <summary>Takes a GameObject out of the scene.</summary>
         public static void Destroy(Object obj)
         {
-            GameObject gameObject = obj is Component component ? component.gameObject : obj as GameObject;
-            if (gameObject != null) Host.Objects.Remove(gameObject);
+            if (obj is GameObject gameObject) Host.Objects.Remove(gameObject);
         }
     }
 
