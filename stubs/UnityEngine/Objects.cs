@@ -69,7 +69,7 @@ namespace UnityEngine
         /// <summary>Calls the named method, private ones included, on each behaviour of an active object.</summary>
         public void SendMessage(string methodName, object value)
         {
-            if (!activeSelf || !Host.Objects.Contains(this)) return;
+            if (!Host.IsLive(this)) return;
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
             {
                 Host.Call(behaviour, methodName, value);
