@@ -102,7 +102,7 @@ public class GameController : MonoBehaviour
                 RaceFinishedTimeText.text = "Your Time: " + CurrentTime;
                 // Base payout of 2500 times the multiplier, minus one coin per tenth of a second:
                 // a 60.0 s run at multiplier 1 gives 2500 - 600 = 1900.
-                CoinsAwarded = (CoinsAwardedTimeBonusMultiplier * 2500) - Mathf.Round(CurrentTime * 10);
+                CoinsAwarded = Mathf.Max(0, (CoinsAwardedTimeBonusMultiplier * 2500) - Mathf.Round(CurrentTime * 10));
                 if (AIRace)
                 {
                     string EventName = "Game";
@@ -145,7 +145,9 @@ public class GameController : MonoBehaviour
                     CoinsAwarded = CoinsAwarded + 1000;
                 }
 
-                if (CurrentTime < WorldRecord)
+                // A run slower than the personal record, which the HUD then shows as the world
+                // record, earns no world-record bonus.
+                if (CurrentTime < WorldRecord && CurrentTime <= PersonalRecord)
                 {
                     RecordBeatenText.text = "You Have Beaten The World Record!";
                     CoinsAwarded = CoinsAwarded + 10000;

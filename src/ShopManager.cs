@@ -278,9 +278,8 @@ public class ShopManager : MonoBehaviour
             // mirrors that state for other scripts.
             CarLights.SetActive(false);
             LightsOn = false;
+            GameController.CoinsAwardedTimeBonusMultiplier = DayMultiplier;
 
-            // The coin multiplier is not set here. It is only applied the next time RefreshStore
-            // reads "CurrentTime".
             PlayerPrefs.SetString("CurrentTime", "Day");
         }
 
@@ -300,6 +299,7 @@ public class ShopManager : MonoBehaviour
             Sun.transform.rotation = Quaternion.Euler(Sunset);
             CarLights.SetActive(true);
             LightsOn = true;
+            GameController.CoinsAwardedTimeBonusMultiplier = SunsetMultiplier;
 
             PlayerPrefs.SetString("CurrentTime", "Sunset");
         }
@@ -320,6 +320,7 @@ public class ShopManager : MonoBehaviour
             Sun.transform.rotation = Quaternion.Euler(Night);
             CarLights.SetActive(true);
             LightsOn = true;
+            GameController.CoinsAwardedTimeBonusMultiplier = NightMultiplier;
 
             PlayerPrefs.SetString("CurrentTime", "Night");
         }
@@ -510,15 +511,13 @@ public class ShopManager : MonoBehaviour
 
     public void ShowRewardedAd()
     {
-        // Turns the button off first so repeated taps cannot queue several ads. Only
-        // HandleShowResult turns it back on.
+        // Turns the button off first so repeated taps cannot queue several ads. HandleShowResult
+        // turns it back on, or the request below when no ad is ready.
         WatchAdButton.interactable = false;
         Analytics.CustomEvent("Shop", new Dictionary<string, object>
             {
                 { "Advertisement Request", "Rewarded Request" }
             });
-        // When no ad is ready, the button stays off, because no callback will arrive to turn it
-        // back on.
         if (Advertisement.IsReady("rewardedVideo"))
         {
             var options = new ShowOptions { resultCallback = HandleShowResult };
@@ -530,8 +529,9 @@ public class ShopManager : MonoBehaviour
                 {
                     { "Advertisement Request", "Fail" }
                 });
+            WatchAdButton.interactable = true;
         }
-        // Runs before the ad result comes back, so the reward is not shown in this total yet.
+        // Runs before the ad result comes back, so HandleShowResult shows the reward once paid.
         GetCoins();
     }
 
@@ -544,6 +544,7 @@ public class ShopManager : MonoBehaviour
         {
             case ShowResult.Finished:
                 GameController.UpdateCoins(AdWatchReward);
+                GetCoins();
                 WatchAdButton.interactable = true;
                 break;
             case ShowResult.Skipped:

@@ -123,8 +123,8 @@ public class SnowGameController : MonoBehaviour
                 GamePanel.SetActive(false);
                 RaceFinishedTimeText.text = "Your Time: " + CurrentTime;
                 // Base reward example: with a multiplier of 1 and a time of 75.3 s, 2500 - 753
-                // gives 1747. A run over 250 s at a multiplier of 1 gives a negative amount.
-                CoinsAwarded = (GameController.CoinsAwardedTimeBonusMultiplier * 2500) - Mathf.Round(CurrentTime * 10);
+                // gives 1747. A run over 250 s at a multiplier of 1 gives nothing.
+                CoinsAwarded = Mathf.Max(0, (GameController.CoinsAwardedTimeBonusMultiplier * 2500) - Mathf.Round(CurrentTime * 10));
 
                 if (AIRace)
                 {
@@ -162,8 +162,9 @@ public class SnowGameController : MonoBehaviour
                 }
 
                 // Checked after the personal record, so a world-record run earns both bonuses and
-                // shows the world-record message.
-                if (CurrentTime < WorldRecord)
+                // shows the world-record message. A run slower than the personal record, which the
+                // HUD then shows as the world record, earns no world-record bonus.
+                if (CurrentTime < WorldRecord && CurrentTime <= PersonalRecord)
                 {
                     RecordBeatenText.text = "You Have Beaten The World Record!";
                     CoinsAwarded = CoinsAwarded + 10000;

@@ -75,6 +75,7 @@ public class MenuTests : HostTest
         Assert.Equal("Use", shop.BuyTimeSunsetText.text);
         Assert.Equal(0, PlayerPrefs.GetFloat("Coins"));
         shop.BuyTime("Sunset");
+        Assert.Equal(2, GameController.CoinsAwardedTimeBonusMultiplier);
         Assert.Equal(Quaternion.Euler(shop.Sunset), shop.Sun.transform.rotation);
         Assert.True(shop.CarLights.activeSelf);
         Assert.True(ShopManager.LightsOn);
@@ -98,7 +99,7 @@ public class MenuTests : HostTest
     {
         ShopManager shop = Shop();
         shop.ShowRewardedAd();
-        Assert.False(shop.WatchAdButton.interactable);
+        Assert.True(shop.WatchAdButton.interactable);
         Assert.Equal("Fail", Sent("Shop", "Advertisement Request"));
 
         Host.AdReady = true;

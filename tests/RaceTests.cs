@@ -167,6 +167,7 @@ public class RaceTests : HostTest
     {
         PlayerPrefs.SetFloat("PersonalRecord", 5);
         GameController game = Make<GameController>();
+        game.WorldRecord = 20;
         GameObject checkpoint = Checkpoint(PassedStart());
         game.FinishLine = Checkpoint(checkpoint);
         game.CheckPoints.AddRange(new[] { checkpoint, game.FinishLine });
@@ -287,6 +288,15 @@ public class RaceTests : HostTest
         Assert.InRange(time, 9.8f, 10.2f);
         Assert.Equal(2 * 2500 - Mathf.Round(time * 10) + 2000 + 7 * 250, PlayerPrefs.GetFloat("Coins"));
         Assert.Equal("Position: 1", snow.PositionText.text);
+
+        Make<GameController>().PlaySnow();
+        snow = Make<SnowGameController>();
+        snow.multiplayerManager = Grid(0);
+        snow.WorldRecord = time + 5;
+        Host.Run(3 + time + 2, 0.1f);
+        snow.FinishLine.SetActive(false);
+        Host.Step(0.1f);
+        Assert.Equal("Successfully!", snow.RecordBeatenText.text);
     }
 
     [Fact]

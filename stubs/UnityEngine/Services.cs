@@ -93,6 +93,8 @@ namespace UnityEngine
     {
         /// <summary>Halves go to the even number, as in Unity.</summary>
         public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
+
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
