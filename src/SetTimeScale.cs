@@ -5,7 +5,7 @@ public class SetTimeScale : MonoBehaviour
 {
     public void TimeScale(int Scale){
         // Passing 0 pauses the game and 1 resumes normal speed.
-        Time.timeScale = (float)Scale;
+        Time.timeScale = Scale;
     }
 
 }
