@@ -33,7 +33,7 @@ public class FramesPerSecond : MonoBehaviour
         // tenth of the way toward it.
         deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
         // Smoothed frame time in milliseconds: a 0.02 s average shows as 20.0 ms.
-        float FramesPerSec = deltaTime * 1000.0f;
+        float Milliseconds = deltaTime * 1000.0f;
         float FPS = 1.0f / deltaTime;
 
         if(CountingFPS){
@@ -45,8 +45,7 @@ public class FramesPerSecond : MonoBehaviour
 
         // The ms figure is the smoothed current frame, while the fps figure is the long-run
         // average.
-        string text = string.Format("{0:0.0} ms ({1:0.} fps)", FramesPerSec, AverageFramesPerSecond);
-        FPSDisplay.text = text;
+        FPSDisplay.text = string.Format("{0:0.0} ms ({1:0.} fps)", Milliseconds, AverageFramesPerSecond);
     }
 
     /// <summary>
