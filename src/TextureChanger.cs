@@ -72,7 +72,7 @@ public class TextureChanger: MonoBehaviour
             {
                 // Blue is gone from the total: 630 minus 125 leaves 505, and Green passes on a
                 // draw of 0 to 124.
-                TotalChance = Red + Green + Yellow + (White) + (Black) + (Pink) + (Orange) + (Rainbow);
+                TotalChance = Red + Green + Yellow + White + Black + Pink + Orange + Rainbow;
                 if (Random.Range(0, TotalChance) + 1 <= Green)
                 {
                     CarColor = "Green";
