@@ -285,10 +285,10 @@ public class GameController : MonoBehaviour
 
     public void GameMode(string type){
         //Analytics
-        string Sensitivity = "Game";
-        Dictionary<string, object> SensitivityData = new Dictionary<string, object>();
-        SensitivityData.Add("Mode", type);
-        Analytics.CustomEvent(Sensitivity, SensitivityData);
+        string EventModeName = "Game";
+        Dictionary<string, object> EventModeData = new Dictionary<string, object>();
+        EventModeData.Add("Mode", type);
+        Analytics.CustomEvent(EventModeName, EventModeData);
 
         // Only this exact string turns on the AI race; any other mode turns it off.
         if(type == "Artificial Intelligence"){
