@@ -42,7 +42,7 @@ public class SnowGameController : MonoBehaviour
     public bool AIRace;
     public RecomendationEvents RecomendationEvent;
 
-    private UnityStandardAssets.Vehicles.Car.CarController m_Car;
+    private CarController m_Car;
 
     public int CameraNo;
     public List<GameObject> Cameras = new List<GameObject>();
@@ -63,7 +63,7 @@ public class SnowGameController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        UnityStandardAssets.Vehicles.Car.CarController.DestroyCar = false;
+        CarController.DestroyCar = false;
         Application.targetFrameRate = FramesPerSecondTarget;
         Advertisement.Initialize("YOUR_GAME_ID");
 
